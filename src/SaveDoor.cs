@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Saves and restores the locked state of the DoorController on the same GameObject.
+/// </summary>
+public class SaveDoor : SceneSave {
+
+    DoorController door;
+
+    protected override void Awake() {
+        base.Awake();
+
+        door = GetComponent<DoorController>();
+    }
+
+    protected override void OnCheckpoint(CheckpointReached cr)
+    {
+        PlayerPrefs.SetInt(playerPrefsKey + ".lockState", door.locked ? 1 : 0);
+    }
+
+    protected override void OnCheckpointRestore(ReloadCheckpoint rc)
+    {
+        // A missing key reads as 0, so the door restores unlocked.
+        door.locked = PlayerPrefs.GetInt(playerPrefsKey + ".lockState") == 1;
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// The flag starts false each Start.
+/// </summary>
+public class Visiblity : MonoBehaviour {
+
+    public bool visible;
+
+    void Start() {
+        visible = false;
+    }
+}
