@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
+public class DialogueFinishedEvent { }
+
 public class AlphaGameOverControl : MonoBehaviour
 {
     // Start is called before the first frame update

@@ -1,11 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
-using Pathfinding.Util;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using UnityEngine.Types;
 using PSM = PlayerStatus;
+
+public class CheckpointReached { }
+
+public class ReloadCheckpoint { }
 
 /// <summary>
 /// Saves scene state to PlayerPrefs on checkpoint and replays it on reload, including the active

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
 
+public class DeathEvent { }
+
 public class GameController : MonoBehaviour
 {
     private static GameController instance;

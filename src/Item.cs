@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum Itemtype { Key }
+
 /// <summary>
 /// amount is the count used by the inventory; Action runs when the item is used.
 /// </summary>

@@ -3,6 +3,15 @@ using UnityEngine;
 
 using PSM = PlayerStatus;
 
+public class PlayerAlert {
+    public float probability;
+    public Vector3 position;
+
+    public PlayerAlert(float _probability, Vector3 _position) {
+        probability = _probability;
+        position = _position;
+    }
+}
 
 public class Probability : TriggerController
 {   

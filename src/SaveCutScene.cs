@@ -2,6 +2,14 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+public class DialogueEvent {
+    public int id;
+
+    public DialogueEvent(int _id) {
+        id = _id;
+    }
+}
+
 /// <summary>
 /// Persists whether dialogue 1 has played, and on reload reactivates the post-scream objects
 /// instead of the cutscene.

@@ -1,16 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Saves and restores the locked state of the DoorController on the same GameObject.
+/// Saves and restores the locked state of the DoorAttributes on the same GameObject.
 /// </summary>
 public class SaveDoor : SceneSave {
 
-    DoorController door;
+    DoorAttributes door;
 
     protected override void Awake() {
         base.Awake();
 
-        door = GetComponent<DoorController>();
+        door = GetComponent<DoorAttributes>();
     }
 
     protected override void OnCheckpoint(CheckpointReached cr)

@@ -1,6 +1,18 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+public class ShowGuidanceEvent {
+    public Sprite sprite;
+    public int index;
+
+    public ShowGuidanceEvent(Sprite _sprite, int _index) {
+        sprite = _sprite;
+        index = _index;
+    }
+}
+
+public class HideGuidanceEvent { }
+
 /// <summary>
 /// Shows the chest hint once on entry and hides it for good at the first checkpoint save.
 /// </summary>

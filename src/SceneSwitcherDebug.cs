@@ -32,7 +32,7 @@ public class SceneSwitcherDebug : MonoBehaviour
         {
             Debug.Log("adding keys");
 
-            PlayerInventoryManager.AddKey();
+            EventManager.Publish(new ItemPickupEvent(Itemtype.Key));
         }if (Input.GetKeyDown(KeyCode.Alpha5))    
         {
              // Deletes every pref, including SaveVersion and ambient light, unlike ClearSave on
