@@ -35,6 +35,11 @@ public class JobTests {
 
     [Fact]
     public void SavePointSavesAndPlaysItsEffectsOnce() {
+        Scenes.Walk("SavePoint");
+        Scenes.Walk("Door");
+        Press(KeyCode.E);
+        Assert.False(CheckpointManager.SaveAvailable());
+
         SaveAtSavePoint();
         Assert.Equal("Level", PlayerPrefs.GetString("currentScene"));
         Assert.True(CheckpointManager.SaveAvailable());
@@ -291,6 +296,11 @@ public class JobTests {
         enemy.GetComponent<AIPath>().destination = enemy.transform.position;
         Host.Frame();
         Assert.False(enemy.GetComponent<AudioSource>().isPlaying);
+        enemy.GetComponent<AIPath>().destination = new Vector3(0, 0);
+        Host.Frame();
+        Assert.False(enemy.GetComponent<AudioSource>().isPlaying);
+        Host.Run(1);
+        Assert.True(enemy.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]

@@ -54,11 +54,17 @@ public class RuleTests {
     }
 
     [Fact]
-    public void EachLevelStartsWithNoSightingAndShowsTheConsole() {
-        LastPlayerSighting.instance.position = new Vector2(3, 4);
+    public void EachLevelShowsTheConsoleAndStartsWithNoSighting() {
         Debug.developerConsoleVisible = false;
         Scenes.Load(1);
-        Assert.Equal(1000, LastPlayerSighting.instance.position.x);
         Assert.True(Debug.developerConsoleVisible);
+
+        Scenes.Load(0);
+        GameObject seen = new GameObject("Sighting");
+        seen.SetActive(false);
+        LastPlayerSighting sighting = seen.AddComponent<LastPlayerSighting>();
+        sighting.position = new Vector2(3, 4);
+        seen.SetActive(true);
+        Assert.Equal(1000, sighting.position.x);
     }
 }
