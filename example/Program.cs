@@ -83,7 +83,8 @@ static void Show(GameObject target) {
             .Select(m => m is FieldInfo f ? (m.Name, f.GetValue(c))
                 : m is PropertyInfo p ? (m.Name, p.GetValue(c)) : (null, null))
             .Where(m => m.Name != null)
-            .Select(m => m.Name + " = " + (m.Item2 is System.Collections.IEnumerable list && !(m.Item2 is string)
+            .Select(m => m.Name + " = " + (m.Item2 is byte[] bytes ? bytes.Length + " bytes"
+                : m.Item2 is System.Collections.IEnumerable list && !(m.Item2 is string)
                 ? "[" + string.Join(", ", list.Cast<object>()) + "]" : m.Item2));
         Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", members));
     }
