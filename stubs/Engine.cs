@@ -101,7 +101,7 @@ namespace UnityEngine {
 
         internal void SendToAll(string message, object arg) {
             foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) {
-                if (m.awoken && activeInHierarchy && !destroyed) m.Send(message, arg);
+                if (m.awoken && m.Live) m.Send(message, arg);
             }
         }
     }
@@ -178,7 +178,7 @@ namespace UnityEngine {
         static readonly List<Routine> routines = new List<Routine>();
         internal bool awoken, started, on;
 
-        bool Live {
+        internal bool Live {
             get { return !gameObject.destroyed && gameObject.activeInHierarchy; }
         }
 
