@@ -33,6 +33,7 @@ public class LightController : MonoBehaviour {
     public bool pulsing;
 
     Light controlledLight;
+    bool switchedOn = true;
 
     const float flickerOffTime = 0.25f;
     const float flickerDelay = 0.1f;
@@ -80,7 +81,8 @@ public class LightController : MonoBehaviour {
     }
 
     void HandleEnableEvent(LightEnableEvent lightEnable) {
-        controlledLight.enabled = lightEnable.enable;
+        switchedOn = lightEnable.enable;
+        controlledLight.enabled = switchedOn;
     }
 
     void HandleFlickerEvent(LightFlickerEvent lightFlicker) {
@@ -99,7 +101,7 @@ public class LightController : MonoBehaviour {
         for (int i = 0;i < times;i++) {
             controlledLight.enabled = false;
             yield return new WaitForSeconds(flickerOffTime);
-            controlledLight.enabled = true;
+            controlledLight.enabled = switchedOn;
             yield return new WaitForSeconds(flickerDelay);
         }
     }
