@@ -52,7 +52,6 @@ public class CheckpointInteractable : InteractableController
             saveSFX.Stop();
             saveSFX.Play();
 
-            Light spotLight = GetComponentInChildren<Light>();
             StartCoroutine(GradualIntensityIncrease());
            
             StartCoroutine(GradualRangeIncrease());
